@@ -1,0 +1,49 @@
+using System;
+using System.ComponentModel;
+using System.Globalization;
+using Xunit;
+
+namespace iPressNG2016.Desktop.Tests
+{
+  public class EnumDescriptionTypeConverterTests
+  {
+    public enum Sample
+    {
+      [Description("Bar (metrisch)")] Described,
+      [Description("")] EmptyDescription,
+      Plain,
+    }
+
+    private static object ToString(object value)
+    {
+      return new EnumDescriptionTypeConverter(typeof(Sample)).ConvertTo(null, CultureInfo.InvariantCulture, value, typeof(string));
+    }
+
+    [Fact]
+    public void ShowsTheDescription()
+    {
+      Assert.Equal("Bar (metrisch)", ToString(Sample.Described));
+    }
+
+    [Fact]
+    public void FallsBackToTheMemberName()
+    {
+      Assert.Equal("EmptyDescription", ToString(Sample.EmptyDescription));
+      Assert.Equal("Plain", ToString(Sample.Plain));
+    }
+
+    [Fact]
+    public void UndefinedValueGivesAnEmptyString()
+    {
+      Assert.Equal(string.Empty, ToString((Sample) 42));
+    }
+
+    [Fact]
+    public void OtherTargetTypesGoToEnumConverter()
+    {
+      var converter = new EnumDescriptionTypeConverter(typeof(Sample));
+
+      Assert.Equal(new EnumConverter(typeof(Sample)).ConvertTo(Sample.Described, typeof(Enum[])), converter.ConvertTo(Sample.Described, typeof(Enum[])));
+    }
+  }
+}
