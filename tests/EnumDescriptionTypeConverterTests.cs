@@ -14,7 +14,7 @@ namespace iPressNG2016.Desktop.Tests
       Plain,
     }
 
-    private static object ToString(object value)
+    private static object Describe(object value)
     {
       return new EnumDescriptionTypeConverter(typeof(Sample)).ConvertTo(null, CultureInfo.InvariantCulture, value, typeof(string));
     }
@@ -22,20 +22,20 @@ namespace iPressNG2016.Desktop.Tests
     [Fact]
     public void ShowsTheDescription()
     {
-      Assert.Equal("Bar (metrisch)", ToString(Sample.Described));
+      Assert.Equal("Bar (metrisch)", Describe(Sample.Described));
     }
 
     [Fact]
     public void FallsBackToTheMemberName()
     {
-      Assert.Equal("EmptyDescription", ToString(Sample.EmptyDescription));
-      Assert.Equal("Plain", ToString(Sample.Plain));
+      Assert.Equal("EmptyDescription", Describe(Sample.EmptyDescription));
+      Assert.Equal("Plain", Describe(Sample.Plain));
     }
 
     [Fact]
     public void UndefinedValueGivesAnEmptyString()
     {
-      Assert.Equal(string.Empty, ToString((Sample) 42));
+      Assert.Equal(string.Empty, Describe((Sample) 42));
     }
 
     [Fact]
