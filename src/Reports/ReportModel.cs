@@ -112,8 +112,8 @@ namespace iPressNG2016.Desktop.Reports
           DruckunterschreitungManuell = (string) Application.Current.FindResource("Report_TabelleDruckunterschreitungManuell"),
           DruckunterschreitungMotor = (string) Application.Current.FindResource("Report_TabelleDruckunterschreitungMotor"),
           Fehlerzaehler = (string) Application.Current.FindResource("Report_FehlerKlassen"),
-          FehlerTyp2 = (string) Application.Current.FindResource("Report_FehlerTyp1"),
-          FehlerTyp1 = (string) Application.Current.FindResource("Report_FehlerTyp2"),
+          FehlerTyp2 = (string) Application.Current.FindResource("Report_FehlerTyp2"),
+          FehlerTyp1 = (string) Application.Current.FindResource("Report_FehlerTyp1"),
           FehlerTyp3 = (string) Application.Current.FindResource("Report_FehlerTemperatur"),
           Stromwerte = (string) Application.Current.FindResource("Report_TabelleStromwerte")
         };
