@@ -37,8 +37,7 @@ namespace iPressNG2016.Desktop
     }
 
     /// <summary>
-    /// Reads the tool anew for each log, because the report models convert the press values of the
-    /// lists that they are given in place.
+    /// Reads the tool anew for each log, so that each log shows what the tool holds at that moment.
     /// </summary>
     private ReportGenerator CreateReportGenerator()
     {

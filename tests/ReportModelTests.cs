@@ -6,8 +6,7 @@ using Xunit;
 namespace iPressNG2016.Desktop.Tests
 {
   /// <summary>
-  /// The report models store bar and hand out the chosen unit. The list getters convert the stored
-  /// PressData objects in place, so each list is read once.
+  /// The report models store bar and hand out the chosen unit, however often a getter is read.
   /// </summary>
   public class ReportModelTests
   {
@@ -58,14 +57,17 @@ namespace iPressNG2016.Desktop.Tests
     [InlineData(ReportModel.PressureUnit.PSI, 47.3f, -14.5f)]
     public void PressdataListPadsTo100AndRoundsToOneDecimal(ReportModel.PressureUnit unit, float expected, float placeholder)
     {
-      var model = new ReportProjectModel(unit) { PressdataList = new[] { new ReportModel.PressData { Counter = 7, Value = 3.26f } } };
+      var stored = new ReportModel.PressData { Counter = 7, Value = 3.26f };
+      var model = new ReportProjectModel(unit) { PressdataList = new[] { stored } };
 
+      _ = model.PressdataList;
       var list = model.PressdataList;
 
       Assert.Equal(100, list.Length);
       Assert.Equal(expected, list[0].Value);
       Assert.Equal(7u, list[0].Counter);
       Assert.All(list.Skip(1), p => Assert.Equal((0u, placeholder, new DateTime(1970, 1, 1)), (p.Counter, p.Value, p.Timestamp)));
+      Assert.Equal(3.26f, stored.Value);
     }
 
     [Fact]
@@ -77,6 +79,8 @@ namespace iPressNG2016.Desktop.Tests
         FailPressDataList_MotorNotInOperation = Enumerable.Range(0, 6).Select(i => new ReportModel.PressData { Counter = 2, Value = 1f }).ToArray()
       };
 
+      _ = model.FailPressDataList_MotorInOperation;
+      _ = model.FailPressDataList_MotorNotInOperation;
       var inOperation = model.FailPressDataList_MotorInOperation;
       var notInOperation = model.FailPressDataList_MotorNotInOperation;
 

@@ -168,7 +168,7 @@ namespace iPressNG2016.Desktop.Reports
     }
 
     /// <summary>
-    /// One pressing: device counter, pressure value (bar until a report getter converts it) and
+    /// One pressing: device counter, pressure value (bar; the report getters convert copies) and
     /// time.
     /// </summary>
     [Serializable]

@@ -88,15 +88,16 @@ namespace iPressNG2016.Desktop.Reports
               Value = -1f
             };
         }
-        // Rewrites Value on the stored PressData objects, not on copies. In psi, 10 bar becomes
-        // 145.04, then rounds to 145.0; in bar, 3.26 rounds to 3.3.
-        foreach (PressData pressData in _failPressDataListMotorInOperation)
+        // Rewrites Value on copies, so the stored PressData objects stay in bar. In psi, 10 bar
+        // becomes 145.04, then rounds to 145.0; in bar, 3.26 rounds to 3.3.
+        ReportModel.PressData[] pressDataList = Array.ConvertAll(_failPressDataListMotorInOperation, p => new ReportModel.PressData() { Counter = p.Counter, Timestamp = p.Timestamp, Value = p.Value });
+        foreach (PressData pressData in pressDataList)
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
             pressData.Value = PressureBarToPsi(pressData.Value);
           pressData.Value = (float) Math.Round((double) pressData.Value, 1);
         }
-        return _failPressDataListMotorInOperation;
+        return pressDataList;
       }
       set
       {
@@ -125,13 +126,14 @@ namespace iPressNG2016.Desktop.Reports
               Value = -1f
             };
         }
-        foreach (PressData failPressData in _failPressDataListMotorNotInOperation)
+        ReportModel.PressData[] failPressDataList = Array.ConvertAll(_failPressDataListMotorNotInOperation, p => new ReportModel.PressData() { Counter = p.Counter, Timestamp = p.Timestamp, Value = p.Value });
+        foreach (PressData failPressData in failPressDataList)
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
             failPressData.Value = PressureBarToPsi(failPressData.Value);
           failPressData.Value = (float) Math.Round((double) failPressData.Value, 1);
         }
-        return _failPressDataListMotorNotInOperation;
+        return failPressDataList;
       }
       set
       {

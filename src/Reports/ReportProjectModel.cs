@@ -111,15 +111,16 @@ namespace iPressNG2016.Desktop.Reports
               Value = -1f
             };
         }
-        // Converts and rounds the stored objects in place. In psi, 2.5 bar becomes 36.26, then
-        // rounds to 36.3; a -1 placeholder becomes -14.5.
-        foreach (PressData pressdata in _pressdataList)
+        // Converts and rounds copies, so the stored objects stay in bar. In psi, 2.5 bar becomes
+        // 36.26, then rounds to 36.3; a -1 placeholder becomes -14.5.
+        ReportModel.PressData[] pressdataList = Array.ConvertAll(_pressdataList, p => new ReportModel.PressData() { Counter = p.Counter, Timestamp = p.Timestamp, Value = p.Value });
+        foreach (PressData pressdata in pressdataList)
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
             pressdata.Value = PressureBarToPsi(pressdata.Value);
           pressdata.Value = (float) Math.Round((double) pressdata.Value, 1);
         }
-        return _pressdataList;
+        return pressdataList;
       }
       set
       {
