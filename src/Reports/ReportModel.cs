@@ -133,9 +133,9 @@ namespace iPressNG2016.Desktop.Reports
         new BmpBitmapEncoder()
         {
           Frames = {
-            BitmapFrame.Create((BitmapSource) bitmapImage)
+            BitmapFrame.Create(bitmapImage)
           }
-        }.Save((Stream) memoryStream);
+        }.Save(memoryStream);
         return memoryStream.ToArray();
       }
     }
@@ -149,20 +149,20 @@ namespace iPressNG2016.Desktop.Reports
       get
       {
         MemoryStream memoryStream = new MemoryStream();
-        BitmapImage bitmapImage = (BitmapImage) Application.Current.TryFindResource((object) "LogoSecondary");
+        BitmapImage bitmapImage = (BitmapImage) Application.Current.TryFindResource("LogoSecondary");
         if (bitmapImage == null)
         {
           Bitmap bitmap = new Bitmap(1, 1);
           bitmap.SetPixel(0, 0, Color.White);
-          bitmap.Save((Stream) memoryStream, ImageFormat.Gif);
+          bitmap.Save(memoryStream, ImageFormat.Gif);
         }
         else
           new BmpBitmapEncoder()
           {
             Frames = {
-              BitmapFrame.Create((BitmapSource) bitmapImage)
+              BitmapFrame.Create(bitmapImage)
             }
-          }.Save((Stream) memoryStream);
+          }.Save(memoryStream);
         return memoryStream.ToArray();
       }
     }

@@ -95,7 +95,7 @@ namespace iPressNG2016.Desktop.Reports
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
             pressData.Value = PressureBarToPsi(pressData.Value);
-          pressData.Value = (float) Math.Round((double) pressData.Value, 1);
+          pressData.Value = (float) Math.Round(pressData.Value, 1);
         }
         return pressDataList;
       }
@@ -131,7 +131,7 @@ namespace iPressNG2016.Desktop.Reports
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
             failPressData.Value = PressureBarToPsi(failPressData.Value);
-          failPressData.Value = (float) Math.Round((double) failPressData.Value, 1);
+          failPressData.Value = (float) Math.Round(failPressData.Value, 1);
         }
         return failPressDataList;
       }

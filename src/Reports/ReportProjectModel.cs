@@ -118,7 +118,7 @@ namespace iPressNG2016.Desktop.Reports
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
             pressdata.Value = PressureBarToPsi(pressdata.Value);
-          pressdata.Value = (float) Math.Round((double) pressdata.Value, 1);
+          pressdata.Value = (float) Math.Round(pressdata.Value, 1);
         }
         return pressdataList;
       }
