@@ -40,8 +40,8 @@ namespace iPressNG2016.Desktop.Reports
       // Characters not allowed in file names become '_', so "Site 3/4" becomes "Site 3_4". ".pdf"
       // is then appended and the file goes to the temp folder, where File.Create replaces any
       // earlier file of that name.
-      filename = new string(filename.Select<char, char>((System.Func<char, char>) (ch => System.IO.Path.GetInvalidFileNameChars().Contains<char>(ch) ? '_' : ch)).ToArray<char>());
-      filename = System.IO.Path.Combine(System.IO.Path.GetTempPath(), filename + ".pdf");
+      filename = new string(filename.Select(ch => Path.GetInvalidFileNameChars().Contains(ch) ? '_' : ch).ToArray());
+      filename = Path.Combine(Path.GetTempPath(), filename + ".pdf");
       // The .rdlc path resolves against the application folder, so the report files must sit
       // beside the executable.
       ReportViewer reportViewer = new ReportViewer()
@@ -49,7 +49,7 @@ namespace iPressNG2016.Desktop.Reports
         ProcessingMode = ProcessingMode.Local,
         LocalReport = { ReportPath = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, reportFile) }
       };
-      ((System.Collections.ObjectModel.Collection<ReportDataSource>)reportViewer.LocalReport.DataSources).Add(reportDataSource);
+      reportViewer.LocalReport.DataSources.Add(reportDataSource);
       reportViewer.LocalReport.Refresh();
       Warning[] warnings;
       string[] streamids;
@@ -58,9 +58,9 @@ namespace iPressNG2016.Desktop.Reports
       string extension;
       // A null device info uses the PDF renderer's defaults; the returned warnings are not
       // inspected.
-      byte[] pdfBytes = reportViewer.LocalReport.Render("PDF", (string) null, out mimeType, out encoding, out extension, out streamids, out warnings);
+      byte[] pdfBytes = reportViewer.LocalReport.Render("PDF", null, out mimeType, out encoding, out extension, out streamids, out warnings);
       FileStream fileStream = File.Create(filename);
-      BinaryWriter binaryWriter = new BinaryWriter((Stream) fileStream);
+      BinaryWriter binaryWriter = new BinaryWriter(fileStream);
       binaryWriter.Write(pdfBytes, 0, pdfBytes.Length);
       binaryWriter.Close();
       fileStream.Close();
@@ -90,7 +90,7 @@ namespace iPressNG2016.Desktop.Reports
       ReportDataSource reportDataSource = new ReportDataSource()
       {
         Name = "DataSet1",
-        Value = (object) reportProjectModelList
+        Value = reportProjectModelList
       };
       this.createPDF(filename, "Reports\\Project\\Report_Project_NG16.rdlc", reportDataSource);
     }
