@@ -10,7 +10,7 @@ namespace iPressNG2016.Desktop
   {
     private Type _enumType;
 
-    public System.Type EnumType
+    public Type EnumType
     {
       get
       {
@@ -22,9 +22,9 @@ namespace iPressNG2016.Desktop
         // other type throws.
         if (value != this._enumType)
         {
-          if ((Type)null != value)
+          if (value != null)
           {
-            Type type = System.Nullable.GetUnderlyingType(value) ?? value;
+            Type type = Nullable.GetUnderlyingType(value) ?? value;
             if (!type.IsEnum)
               throw new ArgumentException("Type must be for an Enum.");
           }
@@ -44,9 +44,9 @@ namespace iPressNG2016.Desktop
 
     public override object ProvideValue(IServiceProvider serviceProvider)
     {
-      if ((Type) null == this._enumType)
+      if (this._enumType == null)
         throw new InvalidOperationException("The EnumType must be specified.");
-      Type type = System.Nullable.GetUnderlyingType(this._enumType) ?? this._enumType;
+      Type type = Nullable.GetUnderlyingType(this._enumType) ?? this._enumType;
       Array values = Enum.GetValues(type);
       // For a nullable enum type, the array gets one extra leading slot. The array is typed as the
       // enum, so that slot holds the enum's zero value: PressureUnit? yields BAR, BAR, PSI.
@@ -54,7 +54,7 @@ namespace iPressNG2016.Desktop
         return values;
       Array instance = Array.CreateInstance(type, values.Length + 1);
       values.CopyTo(instance, 1);
-      return (object) instance;
+      return instance;
     }
   }
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.ComponentModel;
 using System.Globalization;
 using System.Linq;
@@ -25,17 +24,17 @@ namespace iPressNG2016.Desktop
         {
           // A value with no matching named field, such as an undefined number, falls through to an
           // empty string, and so does null.
-          FieldInfo field = ((object) value).GetType().GetField(value.ToString());
-          if (field != (FieldInfo) null)
+          FieldInfo field = value.GetType().GetField(value.ToString());
+          if (field != null)
           {
             DescriptionAttribute[] descriptionAttributeArray = (DescriptionAttribute[]) field.GetCustomAttributes(typeof(DescriptionAttribute), false);
             // A missing or empty Description falls back to the member name.
-            if (((IEnumerable<DescriptionAttribute>) descriptionAttributeArray).Count<DescriptionAttribute>() == 0 || string.IsNullOrEmpty(((IEnumerable<DescriptionAttribute>) descriptionAttributeArray).First<DescriptionAttribute>().Description))
-              return (object) value.ToString();
-            return (object) ((IEnumerable<DescriptionAttribute>) descriptionAttributeArray).First<DescriptionAttribute>().Description;
+            if (descriptionAttributeArray.Count() == 0 || string.IsNullOrEmpty(descriptionAttributeArray.First().Description))
+              return value.ToString();
+            return descriptionAttributeArray.First().Description;
           }
         }
-        return (object) string.Empty;
+        return string.Empty;
       }
       // Conversions to any type other than string use EnumConverter unchanged.
       return base.ConvertTo(context, culture, value, destinationType);
