@@ -179,6 +179,14 @@ namespace iPressNG2016.Desktop.Reports
       public float Value { get; set; }
 
       public DateTime Timestamp { get; set; }
+
+      /// <summary>
+      /// A copy for a report getter to convert and round, so the stored value stays in bar.
+      /// </summary>
+      internal PressData Copy()
+      {
+        return (PressData) MemberwiseClone();
+      }
     }
 
     [Serializable]

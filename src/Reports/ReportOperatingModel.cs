@@ -90,7 +90,7 @@ namespace iPressNG2016.Desktop.Reports
         }
         // Rewrites Value on copies, so the stored PressData objects stay in bar. In psi, 10 bar
         // becomes 145.04, then rounds to 145.0; in bar, 3.26 rounds to 3.3.
-        ReportModel.PressData[] pressDataList = Array.ConvertAll(_failPressDataListMotorInOperation, p => new ReportModel.PressData() { Counter = p.Counter, Timestamp = p.Timestamp, Value = p.Value });
+        ReportModel.PressData[] pressDataList = Array.ConvertAll(_failPressDataListMotorInOperation, p => p.Copy());
         foreach (PressData pressData in pressDataList)
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
@@ -126,7 +126,7 @@ namespace iPressNG2016.Desktop.Reports
               Value = -1f
             };
         }
-        ReportModel.PressData[] failPressDataList = Array.ConvertAll(_failPressDataListMotorNotInOperation, p => new ReportModel.PressData() { Counter = p.Counter, Timestamp = p.Timestamp, Value = p.Value });
+        ReportModel.PressData[] failPressDataList = Array.ConvertAll(_failPressDataListMotorNotInOperation, p => p.Copy());
         foreach (PressData failPressData in failPressDataList)
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)

@@ -113,7 +113,7 @@ namespace iPressNG2016.Desktop.Reports
         }
         // Converts and rounds copies, so the stored objects stay in bar. In psi, 2.5 bar becomes
         // 36.26, then rounds to 36.3; a -1 placeholder becomes -14.5.
-        ReportModel.PressData[] pressdataList = Array.ConvertAll(_pressdataList, p => new ReportModel.PressData() { Counter = p.Counter, Timestamp = p.Timestamp, Value = p.Value });
+        ReportModel.PressData[] pressdataList = Array.ConvertAll(_pressdataList, p => p.Copy());
         foreach (PressData pressdata in pressdataList)
         {
           if (pressureUnit == ReportModel.PressureUnit.PSI)
